@@ -203,6 +203,11 @@ public class SceneConrtoller : MonoBehaviour {
 				finalScore.gameObject.SetActive(true);
 				finalTime.gameObject.SetActive(true);
 				bestScore.gameObject.SetActive(true);
+				// Unlocks the next level in level select: "LevelDone" rises to this level's number
+				// and is never lowered.
+				if (Application.loadedLevel - 1 > PlayerPrefs.GetInt ("LevelDone")) {
+					PlayerPrefs.SetInt ("LevelDone", Application.loadedLevel - 1);
+				}//if
 			}
 			score.text=string.Empty+ endScore;
 			scoreKeeper.saveScore(endScore);
@@ -310,6 +315,7 @@ public class SceneConrtoller : MonoBehaviour {
 	}//stopTimer()
 
 	public void nextLevel(){
+			Time.timeScale = 1f;
 			// The next level is the next scene in build order.
 			Application.LoadLevel (Application.loadedLevel + 1);
 			if(PlayerPrefs.GetInt("RemoveAd")<2)
