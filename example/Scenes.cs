@@ -70,7 +70,6 @@ public static class Scenes {
 		BikeSelectMenuScript bikes = script.bikeSelectMenu.AddComponent<BikeSelectMenuScript> ();
 		bikes.scoreKeeper = script.totalPoints.AddComponent<ScoreKeeperScript> ();
 		bikes.bikeSelectionPanel = Make ("bikeSelectionPanel", script.bikeSelectMenu).AddComponent<RectTransform> ();
-		bikes.bikeSelectionPanel.parent = script.bikeSelectMenu.transform;
 		Fill (bikes, bikes.bikeSelectionPanel.gameObject, true, "bike1Selected", "bike2lock", "bike3lock", "bike4lock", "bike5lock",
 			"bike2points", "bike3points", "bike4points", "bike5points");
 		Fill (bikes, bikes.bikeSelectionPanel.gameObject, false, "bike2Selected", "bike3Selected", "bike4Selected", "bike5Selected");

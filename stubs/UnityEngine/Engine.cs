@@ -41,8 +41,12 @@ namespace UnityEngine {
 		public Component AddComponent (Type type) {
 			Component component = Activator.CreateInstance (type) as Component;
 			component.gameObject = this;
+			// A new Transform, such as a RectTransform, takes the old one's place under its parent.
 			if (component is Transform) {
-				components.Remove (transform);
+				if (transform != null) {
+					components.Remove (transform);
+					(component as Transform).parent = transform.parent;
+				}//if
 				transform = component as Transform;
 			}//if
 			components.Add (component);
