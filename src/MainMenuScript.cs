@@ -69,7 +69,6 @@ public class MainMenuScript : MonoBehaviour {
 		
 		bikeSelectMenu.SetActive (true);
 		totalPoints.SetActive (true);
-		GameObject.Find ("ButtonSounds").SendMessage ("ClickSounds");
 		title.SetActive (false);
 		play.SetActive (false);
 		bikeSelect.SetActive (false);

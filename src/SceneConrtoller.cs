@@ -69,6 +69,7 @@ public class SceneConrtoller : MonoBehaviour {
 	/// </summary>
 	public void LevelRevivedDone()
 	{
+			gameOver = false;
 			ReviveLevel.SetActive (false);
 				pauseButton.SetActive(true);
 				controllerButton.SetActive(true);
@@ -80,8 +81,8 @@ public class SceneConrtoller : MonoBehaviour {
 	}//FixedUpdate()
 	
 	void updateGUITime(){
-		// The clock stays frozen until startTimer runs and stops for good once the game is over,
-		// so endScore keeps its last value.
+		// The clock stays frozen until startTimer runs and stops once the game is over (a revive
+		// starts it again), so endScore keeps its last value.
 		if (gameOver || !beginTimer) {
 				return;
 		}//if(gameOver)

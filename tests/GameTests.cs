@@ -88,7 +88,7 @@ public class GameTests {
 		Play ("click MainMenuScript.bikeSelectAction");
 		Assert.True (Shown ("bikeSelectMenu") && Shown ("totalPoints"));
 		Assert.False (Shown ("title") || Shown ("play"));
-		Assert.Equal (5, Count ("Play ButtonSounds"));
+		Assert.Equal (4, Count ("Play ButtonSounds"));
 	}//MenuButtonsSwitchPanelsWithAClick()
 
 	[Fact]
@@ -304,9 +304,12 @@ public class GameTests {
 	[Fact]
 	public void ReviveVideoRevivesOnceWatched () {
 		Host.Load (2);
-		Play ("touch bike ground", "click SceneConrtoller.ReviveVideo");
+		Play ("press Accelerate", "wait 2", "touch bike ground", "click SceneConrtoller.ReviveVideo");
 		Assert.True (Shown ("control buttons") && Shown ("timer") && Shown ("pauseButton"));
 		Assert.False (Shown ("ReviveLevel"));
+		// The clock runs on after a revive: 27 s in all scores 1100.
+		Play ("wait 25", "touch bike finish");
+		Assert.Equal ("1100", TextOf ("score"));
 	}//ReviveVideoRevivesOnceWatched()
 
 	[Theory]
