@@ -16,7 +16,7 @@ public static class Scenes {
 
 	static void Build (string scene) {
 		if (scene == "splash") {
-			Make ("splash").AddComponent<AAA> ();
+			Make ("splash").AddComponent<SplashScript> ();
 		} else if (scene == "mainmenu") {
 			MainMenu ();
 		} else {

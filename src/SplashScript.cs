@@ -3,15 +3,15 @@ using UnityEngine;
 /// <summary>
 /// Loads build index 1 after 3 seconds.
 /// </summary>
-public class AAA : MonoBehaviour {
+public class SplashScript : MonoBehaviour {
 
 	void Start () {
-		Invoke ("Up", 3f);
+		Invoke ("loadMainMenu", 3f);
 	
 	}//Start()
 	
-	void Up () {
+	void loadMainMenu () {
 	
 		Application.LoadLevel (1);
-	}//Up()
+	}//loadMainMenu()
 }//Class
