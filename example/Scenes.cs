@@ -121,7 +121,7 @@ public static class Scenes {
 		tnt.transform.position = new Vector3 (50, 0, 0);
 		tnt.radius = 10;
 		tnt.power = 1000;
-		Make ("spinner").AddComponent<Rigidbody2D> ().gameObject.AddComponent<piderrotatetest> ();
+		Make ("spinner").AddComponent<Rigidbody2D> ().gameObject.AddComponent<SpinnerScript> ();
 		GameObject snow = Make ("snow");
 		snow.AddComponent<ParticleSystem> ();
 		snow.AddComponent<Renderer> ();

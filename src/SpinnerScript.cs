@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Spins its rigidbody at a constant rate through physics.
 /// </summary>
-public class piderrotatetest : MonoBehaviour {
+public class SpinnerScript : MonoBehaviour {
 
 	private float speed = -600; // 回転速度
 
